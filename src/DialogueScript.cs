@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DialogueScript : MonoBehaviour {
+
+
+	public DialogueScript ()
+	{
+				
+		
+		
+	}
+
+	void OnEnable ( ) {
+	
+	}
+
+	public void HideMe ( ) {
+
+		// Deactivates the whole GameObject, so its children and components stop too.
+		this.gameObject.SetActive (false);
+
+	}
+
+}
