@@ -16,10 +16,12 @@ public class DownloadObbExample : MonoBehaviour
 
     public float m_CurrentValue = 0.0f;
 
+    // Where the main OBB is downloaded from.
+    public string url = "http:192.168.10.90/ExpansionFiles/main.9.com.norvaria.battlefield.obb";
+
     void Start()
     {
-        
-            
+        CheckObbFile();
     }
     
     void CheckObbFile()
@@ -46,14 +48,12 @@ public class DownloadObbExample : MonoBehaviour
         
         if (mainPath == null)
         {
-           
+            StartCoroutine(DownloadObb());
         }
     }
 
     IEnumerator DownloadObb()
     {
-        string url = "http:192.168.10.90/ExpansionFiles/main.9.com.norvaria.battlefield.obb";
-
         var download = new WWW(url);
 
         while (!download.isDone)

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraKick : MonoBehaviour
+{
+	// The player that this camera belongs to.
+	public GameObject playerObj;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CustomizablePowerUp : MonoBehaviour
+{
+	public AudioClip pickUpSound;
+}

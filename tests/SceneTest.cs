@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in's state is global, like the engine's: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty scene and reads what the scripts log.</summary>
+public abstract class SceneTest : IDisposable
+{
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter log = new StringWriter();
+
+	protected SceneTest()
+	{
+		Host.Reset();
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+	}
+
+	protected string Log { get { return log.ToString(); } }
+
+	protected void ClearLog()
+	{
+		log.GetStringBuilder().Clear();
+	}
+
+	protected static void Frames(int count, float deltaTime = 0.02f)
+	{
+		for (int i = 0; i < count; i++)
+			Host.Frame(deltaTime);
+	}
+
+	/// <summary>Plays frames until done holds, as the engine goes on while a download runs.</summary>
+	protected static void FramesUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			Host.Frame();
+			System.Threading.Thread.Sleep(10);
+		}
+		Assert.True(done());
+	}
+
+	/// <summary>An inactive object with a component, so the scene's fields are set before Awake.</summary>
+	protected static T Inactive<T>(string name) where T : Component, new()
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		return go.AddComponent<T>();
+	}
+}
