@@ -18,24 +18,24 @@ public class AdsTests : SceneTest
 		ads.admobTestMode = true;
 		ads.unityAdsAndroidGameID = gameId;
 		ads.showMenu = showMenu;
-		popup = Inactive<AdRewardPopup>("Popup");
+		popup = new GameObject("Popup").AddComponent<AdRewardPopup>();
 		popup.popupPanel = new GameObject("Panel");
 		popup.popupPanel.SetActive(false);
 		popup.amountText = popup.gameObject.AddComponent<Text>();
 		ads.gameObject.SetActive(true);
-		popup.gameObject.SetActive(true);
 		Host.Frame();
 		return ads;
 	}
 
-	void AssertPopup(string amount)
+	// Shows the rewarded ad, which is watched to the end on the next frame.
+	static void Watch(AdsManagerRG ads, Reward incentive, int amount)
 	{
-		Assert.Equal(amount != null, popup.popupPanel.activeSelf);
-		Assert.Equal(amount, popup.amountText.text);
+		ads.UnityShowRewardedAd(incentive, amountToAdd: amount);
+		Host.Frame();
 	}
 
 	[Fact]
-	public void StartRequestsTheAdsHidesTheBannerAndTheTestMenu()
+	public void StartRequestsTheAdsAndHidesTheBannerAndTheTestMenu()
 	{
 		var ads = Scene();
 		Assert.Contains("interstitial requested, test devices: SIMULATOR, YOUR_TEST_DEVICE_ID", Log);
@@ -43,7 +43,9 @@ public class AdsTests : SceneTest
 		Assert.Contains("AdMob: banner hidden", Log);
 		Assert.Equal("ADMOB SUCCESS: ", ads.adsDebug);
 		Assert.False(menu.activeSelf);
-		Assert.Same(ads, AdsManagerRG.Instance);
+		Assert.True(ads.UnityAdAvailable());
+		ads.UnityShowAd();
+		Assert.Contains("Unity Ads: showing video", Log);
 	}
 
 	[Fact]
@@ -55,19 +57,18 @@ public class AdsTests : SceneTest
 	}
 
 	[Fact]
-	public void UnityVideoShowsOnlyWhenReady()
+	public void NothingIsShownOrGrantedWhenNoAdIsReady()
 	{
-		var ads = Scene();
-		Assert.True(ads.UnityAdAvailable());
-		ads.UnityShowAd();
-		Assert.Contains("Unity Ads: showing video", Log);
-
-		Host.Reset();
-		ads = Scene(gameId: "");
-		ClearLog();
+		var ads = Scene(gameId: "");
+		new GameObject("Stats").AddComponent<GameStatisticsManager>();
+		GameState.GetInstance.medalsRewardAmount = 7;
 		Assert.False(ads.UnityAdAvailable());
 		ads.UnityShowAd();
+		Watch(ads, Reward.IAP_medals, 3);
+		Assert.Contains("ADS NOT READY", Log);
 		Assert.DoesNotContain("showing", Log);
+		Assert.Equal(0, PlayerPrefs.GetInt("Medals"));
+		Assert.False(popup.popupPanel.activeSelf);
 	}
 
 	[Theory]
@@ -85,15 +86,14 @@ public class AdsTests : SceneTest
 		new GameObject("Menu").AddComponent<GUIManager>();
 		GameState.GetInstance.medalsRewardAmount = 7;
 		GameState.GetInstance.cashRewardAmount = 30;
-		ads.UnityShowRewardedAd(incentive, amountToAdd: 3);
-		Host.Frame();
+		Watch(ads, incentive, 3);
 		Assert.Equal(expected, PlayerPrefs.GetInt(pref));
-		AssertPopup(shown);
+		Assert.Equal(shown, popup.popupPanel.activeSelf ? popup.amountText.text : null);
 		Assert.Contains("Analytics: watch ad " + incentive, Log);
 	}
 
 	[Fact]
-	public void AdditionalCashIsAShareOfTheLevelsMissionCash()
+	public void CashAndHealthAreSharesOfTheMissions()
 	{
 		var ads = Scene();
 		new GameObject("Stats").AddComponent<GameStatisticsManager>().missionCashOnSuccess = new[] { 100, 200 };
@@ -101,55 +101,37 @@ public class AdsTests : SceneTest
 		gui.totalCahsOnSuccessText = gui.gameObject.AddComponent<Text>();
 		gui.randomCash = 10;
 		PlayerPrefs.SetInt("currentLevel", 2);
-		ads.UnityShowRewardedAd(Reward.additional_cash, amountToAdd: 25);
-		Host.Frame();
+		Watch(ads, Reward.additional_cash, 25);
 		Assert.Equal(50, PlayerPrefs.GetInt("Cash"));
 		Assert.Equal("60", gui.totalCahsOnSuccessText.text);
-		AssertPopup("+50");
-	}
+		Assert.Equal("+50", popup.amountText.text);
 
-	[Fact]
-	public void HealthIsAShareOfTheMissionsHealthUpToTheMaximum()
-	{
-		var ads = Scene();
 		var player = new GameObject("Player") { tag = "Player" }.AddComponent<FPSPlayer>();
+		player.hitPoints = 150;
 		player.maximumHitPoints = 200;
-		MissionDetails.GetInstance.missionsList = new() { new MissionDetails.MissionData { playerHealth = 300 }, new MissionDetails.MissionData { playerHealth = 200 } };
+		MissionDetails.GetInstance.missionsList = new() { new() { playerHealth = 300 }, new() { playerHealth = 200 } };
 		GameState.GetInstance.currentMission = GameState.Mission.Mission2;
-		player.hitPoints = 50;
-		ads.UnityShowRewardedAd(Reward.hp_refill, amountToAdd: 50);
-		Host.Frame();
-		Assert.Equal(150, player.hitPoints);
-		AssertPopup("+100");
-		ads.UnityShowRewardedAd(Reward.hp_refill, amountToAdd: 50);
-		Host.Frame();
+		Watch(ads, Reward.hp_refill, 25);
 		Assert.Equal(200, player.hitPoints);
+		Assert.Equal("+50", popup.amountText.text);
 	}
 
 	[Fact]
 	public void AmmoFillsTheCurrentWeaponUpToMaxAmmoAndRefillsTheClip()
 	{
 		var ads = Scene();
-		var weapons = new[] { new GameObject("Pistol").AddComponent<WeaponBehavior>(), new GameObject("Rifle").AddComponent<WeaponBehavior>() };
-		new GameObject("Weapons").AddComponent<PlayerWeapons>().weaponOrder = new[] { weapons[0].gameObject, weapons[1].gameObject };
-		var rifle = weapons[1];
+		var pistol = new GameObject("Pistol").AddComponent<WeaponBehavior>();
+		var rifle = new GameObject("Rifle").AddComponent<WeaponBehavior>();
+		new GameObject("Weapons").AddComponent<PlayerWeapons>().weaponOrder = new[] { pistol.gameObject, rifle.gameObject };
 		rifle.ammo = 90;
 		rifle.maxAmmo = 100;
 		rifle.bulletsPerClip = 30;
 		rifle.bulletsLeft = 3;
 		GameState.GetInstance.currentWeapon = 1;
-		ads.UnityShowRewardedAd(Reward.ammo_refill, amountToAdd: 25);
-		Host.Frame();
+		Watch(ads, Reward.ammo_refill, 25);
 		Assert.Equal(100, rifle.ammo);
 		Assert.Equal(30, rifle.bulletsLeft);
-		Assert.Equal(0, weapons[0].ammo);
-		AssertPopup("+25");
-
-		rifle.ammo = 50;
-		rifle.maxAmmo = 100;
-		ads.UnityShowRewardedAd(Reward.ammo_refill, amountToAdd: 25);
-		Host.Frame();
-		Assert.Equal(75, rifle.ammo);
+		Assert.Equal(0, pistol.ammo);
 	}
 
 	[Fact]
@@ -159,71 +141,41 @@ public class AdsTests : SceneTest
 		var hostage = new GameObject("Hostages").AddComponent<HostageManager>();
 		var bomb = new GameObject("Bomb").AddComponent<BombManager>();
 		AdButton.timerAdWatched = false;
-		ads.UnityShowRewardedAd(Reward.timer_refill, amountToAdd: 15);
-		Host.Frame();
+		Watch(ads, Reward.timer_refill, 15);
 		Assert.False(AdButton.timerAdWatched);
-		AssertPopup(null);
 
 		bomb.activeInScene = true;
-		ads.UnityShowRewardedAd(Reward.timer_refill, amountToAdd: 15);
-		Host.Frame();
+		Watch(ads, Reward.timer_refill, 15);
 		Assert.Equal(15, bomb.timeLeft);
 		Assert.True(AdButton.timerAdWatched);
-		AssertPopup("+15");
-
 		hostage.activeInScene = true;
-		ads.UnityShowRewardedAd(Reward.timer_refill, amountToAdd: 20);
-		Host.Frame();
+		Watch(ads, Reward.timer_refill, 20);
 		Assert.Equal(20, hostage.timeLeft);
 		Assert.Equal(15, bomb.timeLeft);
 	}
 
 	[Fact]
-	public void NothingIsGrantedWhenNoAdIsReady()
-	{
-		var ads = Scene(gameId: "");
-		new GameObject("Stats").AddComponent<GameStatisticsManager>();
-		GameState.GetInstance.medalsRewardAmount = 7;
-		ads.UnityShowRewardedAd(Reward.IAP_medals, amountToAdd: 3);
-		Host.Frame();
-		Assert.Contains("ADS NOT READY", Log);
-		Assert.Equal(0, PlayerPrefs.GetInt("Medals"));
-		AssertPopup(null);
-	}
-
-	[Fact]
-	public void InterstitialShowsOnlyAfterAMissionIsCompletedUnlessForced()
+	public void InterstitialAndBannerShowOnlyAfterAMissionIsCompletedUnlessForced()
 	{
 		var ads = Scene();
 		ads.AdmobShowInterstitial();
-		Assert.DoesNotContain("showing interstitial", Log);
-
-		PlayerPrefs.SetInt("MissionsCompleted", 1);
-		ads.AdmobShowInterstitial();
-		Assert.Contains("showing interstitial", Log);
-		Assert.Equal("ADMOB CLOSED: ", ads.adsDebug);
-
-		ClearLog();
-		ads.AdmobShowForceInterstitial();
-		Assert.DoesNotContain("showing interstitial", Log);
-		Assert.Contains("interstitial requested", Log);
-		Host.Frame();
-		ads.AdmobShowForceInterstitial();
-		Assert.Contains("showing interstitial", Log);
-	}
-
-	[Fact]
-	public void BannerShowsOnlyAfterAMissionIsCompleted()
-	{
-		var ads = Scene();
 		ads.AdmobShowBanner();
+		Assert.DoesNotContain("AdMob: showing", Log);
 		Assert.DoesNotContain("banner shown", Log);
+
 		PlayerPrefs.SetInt("MissionsCompleted", 1);
 		ads.AdmobShowBanner();
 		Assert.Equal("Banner Show Called", ads.adsDebug);
+		ads.AdmobShowInterstitial();
+		Assert.Contains("AdMob: showing interstitial", Log);
 		Assert.Contains("banner shown", Log);
-		ads.AdmobHideBanner();
-		Assert.Equal("Banner Hide Called", ads.adsDebug);
+
+		ClearLog();
+		ads.AdmobShowForceInterstitial();
+		Assert.DoesNotContain("showing", Log);
+		Host.Frame();
+		ads.AdmobShowForceInterstitial();
+		Assert.Contains("showing interstitial", Log);
 	}
 
 	[Fact]

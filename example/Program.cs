@@ -1,0 +1,83 @@
+// Does the engine's part for a short run: builds the menu and a mission in code, plays them frame by frame
+// through the engine stand-in, and delivers a few inputs as the engine would. The log is printed as it goes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+// Settings of this run: files on this machine for the picture and the OBB, and the sign-in store's player.
+var dir = Directory.CreateTempSubdirectory().FullName;
+var picture = Path.Combine(dir, "picture.png");
+var obbSource = Path.Combine(dir, "served.obb");
+File.WriteAllText(picture, "");
+File.WriteAllText(obbSource, "expansion data");
+GooglePlayDownloader.expansionFilePath = Path.Combine(dir, "main.obb");
+Dictionary<string, object> User(string id, string name) => new() { ["id"] = id, ["first_name"] = name,
+	["picture"] = new Dictionary<string, object> { ["data"] = new Dictionary<string, object> { ["url"] = new Uri(picture).AbsoluteUri } } };
+FB.Graph["/me"] = User("1", "Ann");
+FB.Graph["/me/friends"] = new Dictionary<string, object> { ["data"] = new List<object> { User("2", "Bob") } };
+FB.Graph["/me/scores"] = new Dictionary<string, object> { ["score"] = 120 };
+
+void PlayUntil(Func<bool> done)
+{
+	for (int i = 0; i < 500 && !done(); i++) { Host.Frame(); Thread.Sleep(10); }
+}
+
+Debug.Log("== Menu");
+var menu = new GameObject("Menu");
+menu.SetActive(false);
+menu.AddComponent<GameStateManager>();
+var ads = menu.AddComponent<AdsManagerRG>();
+ads.admobAndroidInterstitialID = "interstitial";
+ads.admobAndroidBannerID = "banner";
+ads.unityAdsAndroidGameID = "game";
+var fb = menu.AddComponent<FacebookManager>();
+fb.HeaderNotLoggedIn = new GameObject("SignedOut");
+fb.HeaderLoggedIn = new GameObject("SignedIn");
+fb.LoadingText = new GameObject("Loading");
+fb.LoginButton = menu.AddComponent<Button>();
+fb.ProfilePic = menu.AddComponent<RawImage>();
+fb.WelcomeText = menu.AddComponent<Text>();
+fb.ScoreText = menu.AddComponent<Text>();
+fb.CoinText = menu.AddComponent<Text>();
+fb.BombText = menu.AddComponent<Text>();
+menu.SetActive(true);
+Host.Frame();
+fb.OnLoginClick();
+PlayUntil(() => fb.WelcomeText.text != null);
+Debug.Log(fb.WelcomeText.text + " " + fb.ScoreText.text);
+ads.UnityShowAd();
+fb.OnPlayClicked();
+
+Debug.Log("== Mission");
+var player = new GameObject("Player") { tag = "Player" }.AddComponent<FPSPlayer>();
+var playerCollider = player.gameObject.AddComponent<Collider>();
+var camera = new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+camera.gameObject.AddComponent<CameraKick>().playerObj = player.gameObject;
+var lean = new GameObject("LeanCollider").AddComponent<LeanColliderDamage>();
+var powerUp = new GameObject("PowerUp").AddComponent<CustomizablePowerUp>();
+powerUp.pickUpSound = new AudioClip { name = "pickup" };
+var trigger = new GameObject("Trigger").AddComponent<Collider>();
+trigger.transform.parent = powerUp.transform;
+trigger.gameObject.AddComponent<TakeablePowerUp>();
+new GameObject("Ammo").AddComponent<AmmoPickupManager>().ammoPickupPool = new[] { new GameObject("AmmoBox") };
+MissionDetails.GetInstance.missionsList.Add(new MissionDetails.MissionData { playerHealth = 100 });
+var obb = new GameObject("Obb").AddComponent<DownloadObbExample>();
+obb.url = new Uri(obbSource).AbsoluteUri;
+PlayerPrefs.SetInt("soundfx", 1);
+Host.Frame();
+
+Debug.Log("Ammo pickup handed out: " + AmmoPickupManager.Instance.GetPickupFromPool().name);
+trigger.gameObject.SendMessage("OnTriggerEnter", playerCollider);
+Debug.Log("Power-ups taken: " + PowerUpManager.Instance.powerUps.Count);
+lean.gameObject.SendMessage("ApplyDamage", 40f);
+Debug.Log("Hit points after damage: " + player.hitPoints);
+ads.UnityShowRewardedAd(GameState.AdRewardType.hp_refill, amountToAdd: 25);
+Host.Frame();
+Debug.Log("Hit points after the rewarded ad: " + player.hitPoints);
+PlayUntil(() => File.Exists(GooglePlayDownloader.expansionFilePath));
+Debug.Log("OBB at the expansion path: " + File.ReadAllText(GooglePlayDownloader.expansionFilePath));
+Directory.Delete(dir, true);
