@@ -1,25 +1,18 @@
 // Does the engine's part for a short run: builds the menu and a mission in code, plays them frame by frame
 // through the engine stand-in, and delivers a few inputs as the engine would. The log is printed as it goes.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 
-// Settings of this run: files on this machine for the picture and the OBB, and the sign-in store's player.
+// Settings of this run: files on this machine for the picture and the OBB, and the sign-in store.
 var dir = Directory.CreateTempSubdirectory().FullName;
 var picture = Path.Combine(dir, "picture.png");
 var obbSource = Path.Combine(dir, "served.obb");
 File.WriteAllText(picture, "");
 File.WriteAllText(obbSource, "expansion data");
 GooglePlayDownloader.expansionFilePath = Path.Combine(dir, "main.obb");
-Dictionary<string, object> User(string id, string name) => new() { ["id"] = id, ["first_name"] = name,
-	["picture"] = new Dictionary<string, object> { ["data"] = new Dictionary<string, object> { ["url"] = new Uri(picture).AbsoluteUri } } };
-FB.Graph["/me"] = User("1", "Ann");
-FB.Graph["/me/friends"] = new Dictionary<string, object> { ["data"] = new List<object> { User("2", "Bob") } };
-FB.Graph["/me/scores"] = new Dictionary<string, object> { ["score"] = 120 };
+Scenes.SignUp(new Uri(picture).AbsoluteUri);
 
 void PlayUntil(Func<bool> done)
 {
@@ -30,20 +23,9 @@ Debug.Log("== Menu");
 var menu = new GameObject("Menu");
 menu.SetActive(false);
 menu.AddComponent<GameStateManager>();
-var ads = menu.AddComponent<AdsManagerRG>();
-ads.admobAndroidInterstitialID = "interstitial";
-ads.admobAndroidBannerID = "banner";
-ads.unityAdsAndroidGameID = "game";
-var fb = menu.AddComponent<FacebookManager>();
-fb.HeaderNotLoggedIn = new GameObject("SignedOut");
-fb.HeaderLoggedIn = new GameObject("SignedIn");
-fb.LoadingText = new GameObject("Loading");
-fb.LoginButton = menu.AddComponent<Button>();
-fb.ProfilePic = menu.AddComponent<RawImage>();
-fb.WelcomeText = menu.AddComponent<Text>();
-fb.ScoreText = menu.AddComponent<Text>();
-fb.CoinText = menu.AddComponent<Text>();
-fb.BombText = menu.AddComponent<Text>();
+var ads = Scenes.Ads(menu, "interstitial", "game");
+var fb = Scenes.SignIn(menu);
+Scenes.SecondaryPanel();
 menu.SetActive(true);
 Host.Frame();
 fb.OnLoginClick();

@@ -8,12 +8,7 @@ public class AnalyticsManager
 	private static AnalyticsManager instance;
 	public static AnalyticsManager GetInstance
 	{
-		get
-		{
-			if (instance == null)
-				instance = new AnalyticsManager();
-			return instance;
-		}
+		get { return instance ??= new AnalyticsManager(); }
 	}
 
 	public void WatchAd(GameState.AdRewardType incentive)

@@ -29,12 +29,7 @@ public class GameState
 	private static GameState instance;
 	public static GameState GetInstance
 	{
-		get
-		{
-			if (instance == null)
-				instance = new GameState();
-			return instance;
-		}
+		get { return instance ??= new GameState(); }
 	}
 
 	public Mission currentMission;

@@ -13,12 +13,7 @@ public class MissionDetails
 	private static MissionDetails instance;
 	public static MissionDetails GetInstance
 	{
-		get
-		{
-			if (instance == null)
-				instance = new MissionDetails();
-			return instance;
-		}
+		get { return instance ??= new MissionDetails(); }
 	}
 
 	public List<MissionData> missionsList = new List<MissionData>();

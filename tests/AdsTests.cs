@@ -10,19 +10,16 @@ public class AdsTests : SceneTest
 
 	AdsManagerRG Scene(string interstitialId = "interstitial-1", string gameId = "game-1", bool showMenu = false)
 	{
-		var ads = Inactive<AdsManagerRG>("Ads");
-		menu = new GameObject("TestMenu");
-		menu.AddComponent<Canvas>();
-		menu.transform.parent = ads.transform;
-		ads.admobAndroidInterstitialID = interstitialId;
-		ads.admobTestMode = true;
-		ads.unityAdsAndroidGameID = gameId;
+		var go = new GameObject("Ads");
+		go.SetActive(false);
+		var ads = Scenes.Ads(go, interstitialId, gameId);
 		ads.showMenu = showMenu;
 		popup = new GameObject("Popup").AddComponent<AdRewardPopup>();
 		popup.popupPanel = new GameObject("Panel");
 		popup.popupPanel.SetActive(false);
 		popup.amountText = popup.gameObject.AddComponent<Text>();
-		ads.gameObject.SetActive(true);
+		go.SetActive(true);
+		menu = go.GetComponentInChildren<Canvas>().gameObject;
 		Host.Frame();
 		return ads;
 	}

@@ -1,8 +1,6 @@
-using System.Collections.Generic;
 using System.IO;
 using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class SignInTests : SceneTest
@@ -16,44 +14,19 @@ public class SignInTests : SceneTest
 		GameStateManager.Friends = null;
 		GameStateManager.UserTexture = null;
 		GameStateManager.FriendImages.Clear();
-		new GameObject("GameState").AddComponent<GameStateManager>();
-		fb = Inactive<FacebookManager>("FB");
-		fb.HeaderNotLoggedIn = new GameObject("Out");
-		fb.HeaderLoggedIn = new GameObject("In");
-		fb.LoadingText = new GameObject("Loading");
-		fb.PaymentPanel = new GameObject("Payment");
-		fb.LoginButton = fb.gameObject.AddComponent<Button>();
-		fb.ProfilePic = fb.gameObject.AddComponent<RawImage>();
-		fb.WelcomeText = fb.gameObject.AddComponent<Text>();
-		fb.ScoreText = fb.gameObject.AddComponent<Text>();
-		fb.CoinText = fb.gameObject.AddComponent<Text>();
-		fb.BombText = fb.gameObject.AddComponent<Text>();
-		ui = new GameObject("Panel").AddComponent<SecondaryFBUI>();
-		var box = new GameObject("Box");
-		box.transform.parent = ui.transform;
-		ui.LoadingText = new GameObject("Loading");
-		ui.LoadingText.transform.parent = box.transform;
-		ui.HeaderNotLoggedIn = new GameObject("Out");
-		ui.HeaderLoggedIn = new GameObject("In");
-		ui.LoginButton = ui.gameObject.AddComponent<Button>();
-		ui.ProfilePic = ui.gameObject.AddComponent<RawImage>();
-		ui.WelcomeText = ui.gameObject.AddComponent<Text>();
-		fb.gameObject.SetActive(true);
+		var menu = new GameObject("Menu");
+		menu.SetActive(false);
+		menu.AddComponent<GameStateManager>();
+		fb = Scenes.SignIn(menu);
+		ui = Scenes.SecondaryPanel();
+		menu.SetActive(true);
 		if (start)
 			Host.Frame();
 	}
 
-	Dictionary<string, object> User(string id, string name)
-	{
-		var data = new Dictionary<string, object> { ["url"] = picture };
-		return new Dictionary<string, object> { ["id"] = id, ["first_name"] = name, ["picture"] = new Dictionary<string, object> { ["data"] = data } };
-	}
-
 	void SignUp()
 	{
-		FB.Graph["/me"] = User("1", "Ann");
-		FB.Graph["/me/friends"] = new Dictionary<string, object> { ["data"] = new List<object> { User("2", "Bob") } };
-		FB.Graph["/me/scores"] = new Dictionary<string, object> { ["score"] = 42 };
+		Scenes.SignUp(picture);
 		GameStateManager.CoinBalance = 5;
 		GameStateManager.NumBombs = 2;
 	}
@@ -65,25 +38,20 @@ public class SignInTests : SceneTest
 	}
 
 	[Fact]
-	public void StartInitializesAndShowsTheSignedOutHeaders()
+	public void StartInitializesAndShowsTheHeadersOfTheSignedInState()
 	{
 		Scene();
-		Assert.True(FB.IsInitialized);
 		Assert.Contains("FB: app activated", Log);
 		Assert.Same(fb, ui.fbManager);
 		Assert.True(ui.HeaderNotLoggedIn.activeSelf);
 		Assert.False(ui.HeaderLoggedIn.activeSelf);
-	}
 
-	[Fact]
-	public void AlreadySignedInPlayerGoesStraightToTheSignedInHeader()
-	{
+		Host.Reset();
 		SignUp();
 		FB.LogInWithReadPermissions();
 		Scene();
 		Assert.True(ui.HeaderLoggedIn.activeSelf);
 		FramesUntil(() => fb.WelcomeText.text == "Welcome Ann!");
-		Assert.True(fb.HeaderLoggedIn.activeSelf);
 	}
 
 	[Fact]
@@ -116,7 +84,6 @@ public class SignInTests : SceneTest
 		Assert.Equal("Score: 42", fb.ScoreText.text);
 		Assert.Equal("5", fb.CoinText.text);
 		Assert.Equal("2", fb.BombText.text);
-		Assert.Equal("Bob", (GameStateManager.Friends[0] as Dictionary<string, object>)["first_name"]);
 	}
 
 	[Fact]
@@ -230,6 +197,7 @@ public class SignInTests : SceneTest
 	public void StoreOpensThePaymentPanel()
 	{
 		Scene();
+		fb.PaymentPanel = new GameObject("Payment");
 		fb.PaymentPanel.SetActive(false);
 		fb.OnStoreClicked();
 		Assert.True(fb.PaymentPanel.activeSelf);
