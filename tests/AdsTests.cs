@@ -10,13 +10,11 @@ public class AdsTests : SceneTest
 
 	AdsManagerRG Scene(string interstitialId = "interstitial-1", string gameId = "game-1", bool showMenu = false)
 	{
-		var go = new GameObject("Ads");
-		go.SetActive(false);
+		var go = Hidden("Ads");
 		var ads = Scenes.Ads(go, interstitialId, gameId);
 		ads.showMenu = showMenu;
 		popup = new GameObject("Popup").AddComponent<AdRewardPopup>();
-		popup.popupPanel = new GameObject("Panel");
-		popup.popupPanel.SetActive(false);
+		popup.popupPanel = Hidden("Panel");
 		popup.amountText = popup.gameObject.AddComponent<Text>();
 		go.SetActive(true);
 		menu = go.GetComponentInChildren<Canvas>().gameObject;
@@ -43,12 +41,9 @@ public class AdsTests : SceneTest
 		Assert.True(ads.UnityAdAvailable());
 		ads.UnityShowAd();
 		Assert.Contains("Unity Ads: showing video", Log);
-	}
 
-	[Fact]
-	public void EmptyAdUnitIdFailsToLoadAndShowMenuShowsTheMenu()
-	{
-		var ads = Scene(interstitialId: "", showMenu: true);
+		Host.Reset();
+		ads = Scene(interstitialId: "", showMenu: true);
 		Assert.Equal("ADMOB FAIL: No ad unit id", ads.adsDebug);
 		Assert.True(menu.activeSelf);
 	}

@@ -36,7 +36,7 @@ public class ObbTests : SceneTest
 			rest.Wait();
 			stream.Write(Encoding.ASCII.GetBytes("B!"));
 		});
-		var obb = Inactive<DownloadObbExample>("Obb");
+		var obb = Hidden("Obb").AddComponent<DownloadObbExample>();
 		obb.url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/main.obb";
 		obb.gameObject.SetActive(true);
 

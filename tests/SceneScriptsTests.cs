@@ -66,8 +66,7 @@ public class SceneScriptsTests : SceneTest
 	public void EnableEffectShowsTheEffectWithAPop()
 	{
 		new GameObject("InGame").AddComponent<GUIManagerInGame>().popSound = new AudioClip { name = "pop" };
-		var effect = new GameObject("Effect");
-		effect.SetActive(false);
+		var effect = Hidden("Effect");
 		var enable = new GameObject("Trigger").AddComponent<EnableEffect>();
 		enable.effectObj = effect;
 		enable.EnableEffectObj();

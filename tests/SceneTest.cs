@@ -47,11 +47,11 @@ public abstract class SceneTest : IDisposable
 		Assert.True(done());
 	}
 
-	/// <summary>An inactive object with a component, so the scene's fields are set before Awake.</summary>
-	protected static T Inactive<T>(string name) where T : Component, new()
+	/// <summary>An inactive object: its scripts wake once it is activated, after the scene's fields are set.</summary>
+	protected static GameObject Hidden(string name)
 	{
 		var go = new GameObject(name);
 		go.SetActive(false);
-		return go.AddComponent<T>();
+		return go;
 	}
 }

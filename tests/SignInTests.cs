@@ -7,15 +7,14 @@ public class SignInTests : SceneTest
 {
 	FacebookManager fb;
 	SecondaryFBUI ui;
-	readonly string picture = new System.Uri(Path.GetTempFileName()).AbsoluteUri;
+	static readonly string picture = new System.Uri(Path.GetTempFileName()).AbsoluteUri;
 
 	void Scene(bool start = true)
 	{
 		GameStateManager.Friends = null;
 		GameStateManager.UserTexture = null;
 		GameStateManager.FriendImages.Clear();
-		var menu = new GameObject("Menu");
-		menu.SetActive(false);
+		var menu = Hidden("Menu");
 		menu.AddComponent<GameStateManager>();
 		fb = Scenes.SignIn(menu);
 		ui = Scenes.SecondaryPanel();
@@ -118,14 +117,11 @@ public class SignInTests : SceneTest
 	{
 		Scene();
 		var tournament = new GameObject("Tournament").AddComponent<TournamentManager>();
-		tournament.tournamentLeaderBoard = new GameObject("Board");
+		tournament.tournamentLeaderBoard = Hidden("Board");
 		tournament.loading = new GameObject("Loading");
-		tournament.connectionError = new GameObject("Error");
-		tournament.connectionError.SetActive(false);
-		tournament.tournamentLeaderBoard.SetActive(false);
+		tournament.connectionError = Hidden("Error");
 		var menu = new GameObject("Menu").AddComponent<GUIManager>();
-		menu.leaderBoardMenu = new GameObject("Leaderboard");
-		menu.leaderBoardMenu.SetActive(false);
+		menu.leaderBoardMenu = Hidden("Leaderboard");
 
 		fb.OnLoginClickTournament();
 		Assert.False(tournament.loading.activeSelf);
@@ -197,8 +193,7 @@ public class SignInTests : SceneTest
 	public void StoreOpensThePaymentPanel()
 	{
 		Scene();
-		fb.PaymentPanel = new GameObject("Payment");
-		fb.PaymentPanel.SetActive(false);
+		fb.PaymentPanel = Hidden("Payment");
 		fb.OnStoreClicked();
 		Assert.True(fb.PaymentPanel.activeSelf);
 	}
