@@ -2,7 +2,6 @@
 // through the engine stand-in, and delivers a few inputs as the engine would. The log is printed as it goes.
 using System;
 using System.IO;
-using System.Threading;
 using UnityEngine;
 
 // Settings of this run: files on this machine for the picture and the OBB, and the sign-in store.
@@ -14,11 +13,6 @@ File.WriteAllText(obbSource, "expansion data");
 GooglePlayDownloader.expansionFilePath = Path.Combine(dir, "main.obb");
 Scenes.SignUp(new Uri(picture).AbsoluteUri);
 
-void PlayUntil(Func<bool> done)
-{
-	for (int i = 0; i < 500 && !done(); i++) { Host.Frame(); Thread.Sleep(10); }
-}
-
 Debug.Log("== Menu");
 var menu = new GameObject("Menu");
 menu.SetActive(false);
@@ -29,7 +23,7 @@ Scenes.SecondaryPanel();
 menu.SetActive(true);
 Host.Frame();
 fb.OnLoginClick();
-PlayUntil(() => fb.WelcomeText.text != null);
+Scenes.PlayUntil(() => fb.WelcomeText.text != null);
 Debug.Log(fb.WelcomeText.text + " " + fb.ScoreText.text);
 ads.UnityShowAd();
 fb.OnPlayClicked();
@@ -68,7 +62,7 @@ Debug.Log("Enemy shot down, animator state " + enemy.GetInteger("state"));
 ads.UnityShowRewardedAd(GameState.AdRewardType.hp_refill, amountToAdd: 25);
 Host.Frame();
 Debug.Log("Hit points after the rewarded ad: " + player.hitPoints);
-PlayUntil(() => File.Exists(GooglePlayDownloader.expansionFilePath));
+Scenes.PlayUntil(() => File.Exists(GooglePlayDownloader.expansionFilePath));
 Debug.Log("FPS: " + HUDFPS.Instance.fps);
 Debug.Log("OBB at the expansion path: " + File.ReadAllText(GooglePlayDownloader.expansionFilePath));
 Directory.Delete(dir, true);

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Threading;
 using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +11,16 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
+	/// <summary>Plays frames until done holds (for 5 s at most), as the engine goes on while a download runs.</summary>
+	public static void PlayUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); i++)
+		{
+			Host.Frame();
+			Thread.Sleep(10);
+		}
+	}
+
 	/// <summary>Fills the sign-in store: the player Ann, her friend Bob and her score, pictures at pictureUrl.</summary>
 	public static void SignUp(string pictureUrl)
 	{

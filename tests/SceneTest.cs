@@ -36,14 +36,9 @@ public abstract class SceneTest : IDisposable
 			Host.Frame(deltaTime);
 	}
 
-	/// <summary>Plays frames until done holds, as the engine goes on while a download runs.</summary>
 	protected static void FramesUntil(Func<bool> done)
 	{
-		for (int i = 0; i < 500 && !done(); i++)
-		{
-			Host.Frame();
-			System.Threading.Thread.Sleep(10);
-		}
+		Scenes.PlayUntil(done);
 		Assert.True(done());
 	}
 
