@@ -7,10 +7,11 @@ using UnityEngine;
 // Settings of this run: files on this machine for the picture and the OBB, and the sign-in store.
 var dir = Directory.CreateTempSubdirectory().FullName;
 var picture = Path.Combine(dir, "picture.png");
-var obbSource = Path.Combine(dir, "served.obb");
+var obbSource = Path.Combine(dir, "main.1.example.obb");
 File.WriteAllText(picture, "");
 File.WriteAllText(obbSource, "expansion data");
-GooglePlayDownloader.expansionFilePath = Path.Combine(dir, "main.obb");
+GooglePlayDownloader.expansionFilePath = Directory.CreateDirectory(Path.Combine(dir, "obb")).FullName;
+var downloaded = Path.Combine(GooglePlayDownloader.expansionFilePath, "main.1.example.obb");
 Scenes.SignUp(new Uri(picture).AbsoluteUri);
 
 Debug.Log("== Menu");
@@ -62,7 +63,7 @@ Debug.Log("Enemy shot down, animator state " + enemy.GetInteger("state"));
 ads.UnityShowRewardedAd(GameState.AdRewardType.hp_refill, amountToAdd: 25);
 Host.Frame();
 Debug.Log("Hit points after the rewarded ad: " + player.hitPoints);
-Scenes.PlayUntil(() => File.Exists(GooglePlayDownloader.expansionFilePath));
+Scenes.PlayUntil(() => File.Exists(downloaded));
 Debug.Log("FPS: " + HUDFPS.Instance.fps);
-Debug.Log("OBB at the expansion path: " + File.ReadAllText(GooglePlayDownloader.expansionFilePath));
+Debug.Log("OBB in the expansion folder: " + File.ReadAllText(downloaded));
 Directory.Delete(dir, true);

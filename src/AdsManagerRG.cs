@@ -340,7 +340,7 @@ public class AdsManagerRG : MonoBehaviour
 
 	private void AdmobRequestInterstitial()
 	{
-		// Every interstitial event handler destroys the interstitial. Only Awake and
+		// A failed load or leaving the application destroys the interstitial. Awake, a close and
 		// AdmobShowForceInterstitial request a new one.
 		string adUnitId = admobAndroidInterstitialID;
 		
@@ -383,9 +383,13 @@ public class AdsManagerRG : MonoBehaviour
 		{
 			interstitial.Show ();
 		}
-		// The interstitial is destroyed and requested again whether or not it was shown.
-		interstitial.Destroy();
-		AdmobRequestInterstitial();
+		else
+		{
+			// One that is not loaded is destroyed and requested again; a shown one is requested
+			// again when it closes.
+			interstitial.Destroy();
+			AdmobRequestInterstitial();
+		}
 	}
 
 	public void AdmobShowBanner()
@@ -450,7 +454,7 @@ public class AdsManagerRG : MonoBehaviour
 
 	void HandleAdClosed(object sender, System.EventArgs args){
 		adsDebug = "ADMOB CLOSED: ";
-		interstitial.Destroy();
+		AdmobRequestInterstitial();
 	}
 
 	void HandleAdLeftApplication(object sender, System.EventArgs args){
@@ -460,7 +464,6 @@ public class AdsManagerRG : MonoBehaviour
 	
 	void HandleOnAdOpened(object sender, System.EventArgs args){
 		adsDebug = "ADMOB OPENED: "; 	
-		interstitial.Destroy();
 	}
 
 
@@ -488,5 +491,6 @@ void ShowInterstitial() {
 	void OnDestroy()
 	{
 		interstitial.Destroy ();
+		bannerView.Destroy ();
 	}
 }

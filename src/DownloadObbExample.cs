@@ -66,15 +66,16 @@ public class DownloadObbExample : MonoBehaviour
 
         if (!string.IsNullOrEmpty(download.error))
         {
-           
-            
+            Debug.Log("OBB download failed: " + download.error);
         }
 
         else
         {
-            // Writes the whole downloaded body in one call, replacing any existing file.
-            File.WriteAllBytes(expPath, download.bytes);
+            // Writes the whole downloaded body in one call, under the URL's file name in the expansion folder,
+            // replacing any existing file.
+            File.WriteAllBytes(Path.Combine(expPath, Path.GetFileName(url)), download.bytes);
 
         }
+        download.Dispose();
     }
 }

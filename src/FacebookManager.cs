@@ -289,11 +289,12 @@ public class FacebookManager : MonoBehaviour
                 string pictureURL = GraphUtil.DeserializePictureURL(friend);
                 // The download finishes later, so StartGame may run before FriendTexture is set; a
                 // null texture is ignored.
+                string friendID = GameStateManager.FriendID;
                 GraphUtil.LoadImgFromURL(pictureURL, (pictureTexture) =>
                 {
                     if(pictureTexture != null)
                     {
-                        GameStateManager.FriendImages.Add(GameStateManager.FriendID, pictureTexture);
+                        GameStateManager.FriendImages[friendID] = pictureTexture;
                         GameStateManager.FriendTexture = pictureTexture;
                     }
                 });

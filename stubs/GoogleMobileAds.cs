@@ -33,7 +33,7 @@ namespace GoogleMobileAds.Api
 	public class InterstitialAd
 	{
 		readonly string adUnitId;
-		bool loaded;
+		bool loaded, destroyed;
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -54,14 +54,16 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded() { return loaded; }
 
+		// The player closes the ad on the next frame; a destroyed ad tells nothing more.
 		public void Show()
 		{
 			Debug.Log("AdMob: showing interstitial " + adUnitId);
+			loaded = false;
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
-			OnAdClosed?.Invoke(this, EventArgs.Empty);
+			Host.nextFrame.Add(() => { if (!destroyed) OnAdClosed?.Invoke(this, EventArgs.Empty); });
 		}
 
-		public void Destroy() { loaded = false; }
+		public void Destroy() { loaded = false; destroyed = true; }
 	}
 
 	public class BannerView
@@ -74,5 +76,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) { Debug.Log("AdMob: banner " + adUnitId + " requested"); }
 		public void Show() { isShown = true; Debug.Log("AdMob: banner shown"); }
 		public void Hide() { isShown = false; Debug.Log("AdMob: banner hidden"); }
+		public void Destroy() { isShown = false; Debug.Log("AdMob: banner destroyed"); }
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Google Play OBB downloader plug-in. expansionFilePath is the setting that a run points at
-// a file on this machine; with none set, external storage is not available.
+// a folder on this machine, where the main OBB is a main.*.obb file; with none set, external storage is not available.
 using System.IO;
+using System.Linq;
 
 public static class GooglePlayDownloader
 {
@@ -18,6 +19,6 @@ public static class GooglePlayDownloader
 
 	public static string GetMainOBBPath(string expansionFilePath)
 	{
-		return File.Exists(expansionFilePath) ? expansionFilePath : null;
+		return Directory.Exists(expansionFilePath) ? Directory.GetFiles(expansionFilePath, "main.*.obb").FirstOrDefault() : null;
 	}
 }

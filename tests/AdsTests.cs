@@ -43,6 +43,7 @@ public class AdsTests : SceneTest
 		Assert.Contains("Unity Ads: showing video", Log);
 
 		Host.Reset();
+		Assert.Contains("banner destroyed", Log);
 		ads = Scene(interstitialId: "", showMenu: true);
 		Assert.Equal("ADMOB FAIL: No ad unit id", ads.adsDebug);
 		Assert.True(menu.activeSelf);
@@ -161,6 +162,8 @@ public class AdsTests : SceneTest
 		ads.AdmobShowInterstitial();
 		Assert.Contains("AdMob: showing interstitial", Log);
 		Assert.Contains("banner shown", Log);
+		Host.Frame();
+		Assert.Equal("ADMOB CLOSED: ", ads.adsDebug);
 
 		ClearLog();
 		ads.AdmobShowForceInterstitial();
@@ -168,6 +171,10 @@ public class AdsTests : SceneTest
 		Host.Frame();
 		ads.AdmobShowForceInterstitial();
 		Assert.Contains("showing interstitial", Log);
+		Host.Frame();
+		Assert.Equal("ADMOB CLOSED: ", ads.adsDebug);
+		Host.Frame();
+		Assert.Equal("ADMOB SUCCESS: ", ads.adsDebug);
 	}
 
 	[Fact]

@@ -21,9 +21,9 @@ public class ObbTests : SceneTest
 	[Fact]
 	public void MissingObbIsDownloadedFromTheUrlWithItsProgress()
 	{
-		var path = Path.GetTempFileName();
-		File.Delete(path);
-		GooglePlayDownloader.expansionFilePath = path;
+		var dir = Directory.CreateTempSubdirectory().FullName;
+		var path = Path.Combine(dir, "main.1.test.obb");
+		GooglePlayDownloader.expansionFilePath = dir;
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
 		var rest = new ManualResetEventSlim();
@@ -37,7 +37,7 @@ public class ObbTests : SceneTest
 			stream.Write(Encoding.ASCII.GetBytes("B!"));
 		});
 		var obb = Hidden("Obb").AddComponent<DownloadObbExample>();
-		obb.url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/main.obb";
+		obb.url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/main.1.test.obb";
 		obb.gameObject.SetActive(true);
 
 		FramesUntil(() => obb.m_CurrentValue == 50);
@@ -49,13 +49,13 @@ public class ObbTests : SceneTest
 		listener.Stop();
 
 		Host.Reset();
-		GooglePlayDownloader.expansionFilePath = path;
+		GooglePlayDownloader.expansionFilePath = dir;
 		var other = Path.GetTempFileName();
 		new GameObject("Obb").AddComponent<DownloadObbExample>().url = new System.Uri(other).AbsoluteUri;
 		Frames(5);
 		Assert.Contains("Main Path: " + path, Log);
 		Assert.Equal("OBB!", File.ReadAllText(path));
-		File.Delete(path);
+		Directory.Delete(dir, true);
 		File.Delete(other);
 	}
 }
