@@ -25,5 +25,6 @@ public static class GraphUtil
 		while (!download.isDone)
 			yield return null;
 		callback(string.IsNullOrEmpty(download.error) ? download.texture : null);
+		download.Dispose();
 	}
 }
