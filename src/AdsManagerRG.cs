@@ -412,7 +412,7 @@ public class AdsManagerRG : MonoBehaviour
 	private void AddAmmo(int ammoToAdd)
 	{
 		var playerWeapons = FindObjectOfType<PlayerWeapons>();
-		int _position = (int)GameState.GetInstance.currentWeapon;
+		int _position = GameState.GetInstance.currentWeapon;
 
 		WeaponBehavior _tempWeapon = playerWeapons.weaponOrder[_position].GetComponent<WeaponBehavior>();
 		// Ammo is added only when the reserve or the clip is not full. The reserve is capped at
