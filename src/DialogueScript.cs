@@ -4,13 +4,6 @@ using UnityEngine.UI;
 public class DialogueScript : MonoBehaviour {
 
 
-	public DialogueScript ()
-	{
-				
-		
-		
-	}
-
 	void OnEnable ( ) {
 	
 	}

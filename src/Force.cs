@@ -6,9 +6,6 @@ public class Force : MonoBehaviour
     private Rigidbody rigidbody;
 
 
-    public Force()
-    {
-    }
 
  
 
